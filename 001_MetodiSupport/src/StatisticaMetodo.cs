@@ -1,0 +1,20 @@
+namespace Metodi_Support
+{
+    public class StatisticaMetodo
+    {
+        private StatisticaMetodoConfigurazione _configuraione = new StatisticaMetodoConfigurazione();
+        private StatisticaMetodoRisultati _risultati = new StatisticaMetodoRisultati();
+
+        public StatisticaMetodoConfigurazione Configurazione { get => _configuraione; set => _configuraione = value; }
+        public StatisticaMetodoRisultati Risultati { get => _risultati; set => _risultati = value; }
+
+        /// <summary>
+        /// This clears only the results; the configuration is kept for the next run.
+        /// </summary>
+        public void Reset()
+        {
+            _risultati.EstrazioniAttivate.Clear();
+            _risultati.Dati.Clear();
+        }
+    }
+}
