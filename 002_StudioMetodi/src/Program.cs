@@ -38,12 +38,12 @@ namespace StudioMetodi
             statiche.libreriaMetodiFilename = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\Studio Metodi\\LibreriaMetodi.xml";
 
             statiche.metodiEngine = new MetodiEngine(statiche.metodiFilename, statiche.archivio);
-            // The user list loads as Normale and the library as Speciale; both read from the same
+            // The user list loads as Utente and the library as Libreria; both read from the same
             // per-user folder.
-            statiche.metodiEngine.Carica(TipoMetodo.Normale);
+            statiche.metodiEngine.Carica(TipoMetodo.Utente);
 
             statiche.libreriaMetodiEngine = new MetodiEngine(statiche.libreriaMetodiFilename, statiche.archivio);
-            statiche.libreriaMetodiEngine.Carica(TipoMetodo.Speciale);
+            statiche.libreriaMetodiEngine.Carica(TipoMetodo.Libreria);
 
             // Any failure while checking activation, including a missing or unreadable settings
             // file, leaves the program unlicensed instead of stopping startup.
