@@ -54,7 +54,7 @@ namespace StudioMetodi
             _descrizione.ScrollBars = ScrollBars.Both;
             _proprieta.Dock = DockStyle.Fill;
             _proprieta.PropertyValueChanged += (s, e) => Aggiorna(Selezionato);
-            // Under Mono the collection editors close without PropertyValueChanged, refreshing the grid.
+            // Under Mono a collection editor closes without PropertyValueChanged, but the grid refreshes.
             _proprieta.SelectedObjectsChanged += (s, e) => Descrivi();
             _risultati.Dock = DockStyle.Bottom;
             _risultati.Height = 280;
