@@ -29,9 +29,9 @@ namespace Metodi_Support
         {
             try
             {
-                // The list is cleared first, so a failed load leaves it empty or partly filled
-                // rather than unchanged.
-                _metodi.Clear();
+                // The methods are read into a new list first, so a failed load leaves the list
+                // unchanged.
+                List<Metodo> caricati = new List<Metodo>();
                 XmlDocument xDoc = new XmlDocument();
                 // With no resolver, external entities and DTDs are not fetched while loading.
                 xDoc.XmlResolver = null;
@@ -43,8 +43,10 @@ namespace Metodi_Support
                     // The type is not saved in the file; the caller chooses it for every loaded
                     // method.
                     newMetodo.Tipo = tipoMetodo;
-                    _metodi.Add(newMetodo);
+                    caricati.Add(newMetodo);
                 }
+                _metodi.Clear();
+                _metodi.AddRange(caricati);
             }
             catch (Exception)
             {
@@ -65,11 +67,11 @@ namespace Metodi_Support
                 }
                 xml = xml + "</Metodi>" + Environment.NewLine +
              "</Root>" + Environment.NewLine;
-                // The file is overwritten completely; an exception before Close leaves the writer
-                // open.
-                StreamWriter sw = new StreamWriter(_metodiFileName);
-                sw.WriteLine(xml);
-                sw.Close();
+                // The file is overwritten completely; the writer is closed even when writing fails.
+                using (StreamWriter sw = new StreamWriter(_metodiFileName))
+                {
+                    sw.WriteLine(xml);
+                }
             }
             catch
             {
