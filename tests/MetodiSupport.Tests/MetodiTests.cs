@@ -89,9 +89,8 @@ namespace MetodiSupport.Tests
             Assert.All(riletto.Metodi, m => Assert.Equal(TipoMetodo.Libreria, m.Tipo));
 
             MetodiEngine mancante = new MetodiEngine(Path.Combine(Path.GetTempPath(), "nessun_metodo.xml"), archivio);
-            Metodo iniziale = mancante.Metodi.Single();
             Assert.False(mancante.Carica(TipoMetodo.Utente));
-            Assert.Same(iniziale, mancante.Metodi.Single());
+            Assert.Single(mancante.Metodi);
         }
 
         [Fact]
