@@ -70,11 +70,11 @@ namespace Metodi_Support
                     break;
                 case TipoEventoAttivatore.SortitaSpia:
                     string uscite = "";
-                    string[] p = _val3.Split(';');
+                    string[] posizioni = _val3.Split(';');
                     // Val3 must hold at least five ';'-separated slots, otherwise the indexing
                     // throws.
                     for (int i = 0; i < 5; i++)
-                        if (p[i].Equals("1")) uscite = uscite + (i + 1).ToString() + ";";
+                        if (posizioni[i].Equals("1")) uscite = uscite + (i + 1).ToString() + ";";
                     retVal = "Uscita della spia " + _val1.ToString() + " sulla ruota di " + Consts.DictRuote[Convert.ToInt16(_val2)].Descrizione + " nelle posizioni " + uscite;
                     break;
             }

@@ -26,9 +26,9 @@ namespace Metodi_Support
         public Giocata(XmlNode nodoGiocata)
         {
             _numeroColpi = Convert.ToInt32(nodoGiocata.Attributes["NumColpi"].Value);
-            string[] t = nodoGiocata.Attributes["RuoteGioco"].Value.ToString().Split(';');
+            string[] ruote = nodoGiocata.Attributes["RuoteGioco"].Value.ToString().Split(';');
             _ruoteGioco.Clear();
-            foreach (string r in t)
+            foreach (string r in ruote)
             {
                 _ruoteGioco.Add(Convert.ToInt32(r));
             }

@@ -170,18 +170,18 @@ namespace Metodi_Support
             if (_statistica.Configurazione.UltimiCasi > 0)
                 while (_statistica.Risultati.EstrazioniAttivate.Count > _statistica.Configurazione.UltimiCasi)
                     _statistica.Risultati.EstrazioniAttivate.RemoveAt(0);
-            foreach (EstrazioneData estractionData in _statistica.Risultati.EstrazioniAttivate)
+            foreach (EstrazioneData estrazione in _statistica.Risultati.EstrazioniAttivate)
             {
                 Numeri numSortiti = null;
                 Numeri calculatedNumber = null;
                 StatisticaEstrazione statis = new StatisticaEstrazione();
                 // The statistics are keyed by draw, so the same draw appearing twice would throw
                 // on Add.
-                _statistica.Risultati.Dati.Add(estractionData, statis);
+                _statistica.Risultati.Dati.Add(estrazione, statis);
 
                 foreach (Criterio criterio in _criteri)
                 {
-                    calculatedNumber = criterio.CalcolaNumero(estractionData, out numSortiti);
+                    calculatedNumber = criterio.CalcolaNumero(estrazione, out numSortiti);
                     // Each criterion is a key; a criterion instance listed twice would throw here.
                     statis.NumeriSortiti.Add(criterio, numSortiti);
                     statis.NumeriCalcolati.Add(criterio, calculatedNumber);
@@ -196,8 +196,8 @@ namespace Metodi_Support
                 foreach (int r in _giocate[0].RuoteGioco)
                     ruoteGiocate.Add(new Ruota(r));
                 statis.EsitiPronostico =
-                    engine.ValutaPrevisione(estractionData.Idx, _giocate[0].NumeroColpi,
-                    statis.NumeriPronostico, ruoteGiocate, false, Math.Min(estractionData.Idx + _giocate[0].NumeroColpi, _archivio.NumeroEstrazioni),
+                    engine.ValutaPrevisione(estrazione.Idx, _giocate[0].NumeroColpi,
+                    statis.NumeriPronostico, ruoteGiocate, false, Math.Min(estrazione.Idx + _giocate[0].NumeroColpi, _archivio.NumeroEstrazioni),
                     null, null);
             }
         }

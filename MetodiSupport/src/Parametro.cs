@@ -126,11 +126,11 @@ namespace Metodi_Support
                     sortiti.Elementi.Add(_fisso);
                     break;
                 case TipoParametro.RuotaPosizione:
-                    EstrazioneRuota E = estrazione.GetEstrazione(_indiceRuota);
-                    if (E != null)
+                    EstrazioneRuota estrazioneRuota = estrazione.GetEstrazione(_indiceRuota);
+                    if (estrazioneRuota != null)
                     {
                         // The position must be between 0 and 4, otherwise this throws.
-                        int v = E.Numeri.Elementi[_posizioneRuota];
+                        int v = estrazioneRuota.Numeri.Elementi[_posizioneRuota];
                         sortiti.Elementi.Add(v);
                         switch (_operatoreUnario)
                         {

@@ -2,10 +2,10 @@ namespace Metodi_Support
 {
     public class StatisticaMetodo
     {
-        private StatisticaMetodoConfigurazione _configuraione = new StatisticaMetodoConfigurazione();
+        private StatisticaMetodoConfigurazione _configurazione = new StatisticaMetodoConfigurazione();
         private StatisticaMetodoRisultati _risultati = new StatisticaMetodoRisultati();
 
-        public StatisticaMetodoConfigurazione Configurazione { get => _configuraione; set => _configuraione = value; }
+        public StatisticaMetodoConfigurazione Configurazione { get => _configurazione; set => _configurazione = value; }
         public StatisticaMetodoRisultati Risultati { get => _risultati; set => _risultati = value; }
 
         /// <summary>
