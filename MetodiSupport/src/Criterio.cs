@@ -70,10 +70,10 @@ namespace Metodi_Support
         public Numeri CalcolaNumero(EstrazioneData estrazione, out Numeri numSortiti)
         {
             Numeri retVal = new Numeri();
-            Numeri v1 = new Numeri();
-            Numeri v2 = new Numeri();
+            Numeri v1;
+            Numeri v2;
             numSortiti = new Numeri();
-            Numeri subSortiti = new Numeri();
+            Numeri subSortiti;
             v1 = _param1.CalcolaValore(estrazione, out subSortiti);
             numSortiti.Elementi.AddRange(subSortiti.Elementi);
             v2 = _param2.CalcolaValore(estrazione, out subSortiti);

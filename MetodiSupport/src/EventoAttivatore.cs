@@ -44,9 +44,9 @@ namespace Metodi_Support
         public EventoAttivatore(XmlNode nodoEvento)
         {
             _tipo = (TipoEventoAttivatore)Enum.ToObject(typeof(TipoEventoAttivatore), Convert.ToInt32(nodoEvento.Attributes["TipoEvento"].Value));
-            _val1 = nodoEvento.Attributes["Val1"].Value.ToString();
-            _val2 = nodoEvento.Attributes["Val2"].Value.ToString();
-            _val3 = nodoEvento.Attributes["Val3"].Value.ToString();
+            _val1 = nodoEvento.Attributes["Val1"].Value;
+            _val2 = nodoEvento.Attributes["Val2"].Value;
+            _val3 = nodoEvento.Attributes["Val3"].Value;
         }
         public string XMLView
         {

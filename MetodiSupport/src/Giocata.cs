@@ -26,7 +26,7 @@ namespace Metodi_Support
         public Giocata(XmlNode nodoGiocata)
         {
             _numeroColpi = Convert.ToInt32(nodoGiocata.Attributes["NumColpi"].Value);
-            string[] ruote = nodoGiocata.Attributes["RuoteGioco"].Value.ToString().Split(';');
+            string[] ruote = nodoGiocata.Attributes["RuoteGioco"].Value.Split(';');
             _ruoteGioco.Clear();
             foreach (string r in ruote)
             {

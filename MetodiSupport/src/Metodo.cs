@@ -73,8 +73,8 @@ namespace Metodi_Support
         public Metodo(XmlNode nodoMetodo, ArchivioEstrazioni archivio)
         {
             _archivio = archivio;
-            _nome = nodoMetodo.Attributes["Nome"].Value.ToString();
-            _commento = nodoMetodo.Attributes["Commento"].Value.ToString();
+            _nome = nodoMetodo.Attributes["Nome"].Value;
+            _commento = nodoMetodo.Attributes["Commento"].Value;
             foreach (XmlNode node in nodoMetodo.ChildNodes[0].ChildNodes)
             {
                 Criterio crit = new Criterio(node);

@@ -63,8 +63,7 @@ namespace Metodi_Support
         {
             get
             {
-                string retVal = "";
-                retVal = "<Parametro Tipo='" + (int)_tipo + "' TipoOperatore='" + (int)_operatoreUnario + "' IdxPos='" + _posizioneRuota + "' IdxRuota='" + _indiceRuota + "' Fisso='" + _fisso.ToString() + "'";
+                string retVal = "<Parametro Tipo='" + (int)_tipo + "' TipoOperatore='" + (int)_operatoreUnario + "' IdxPos='" + _posizioneRuota + "' IdxRuota='" + _indiceRuota + "' Fisso='" + _fisso.ToString() + "'";
                 retVal = retVal + "/>" + Environment.NewLine;
                 return retVal;
             }
